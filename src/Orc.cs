@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Attackers))]
+public class Orc : MonoBehaviour {
+
+	private Animator anim;
+	private Attackers attacker;
+
+	// Use this for initialization
+	void Start () {
+		anim = GetComponent<Animator> ();
+		attacker = GetComponent<Attackers> ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	private void OnTriggerEnter2D(Collider2D collider){
+
+		GameObject temp;
+		temp = collider.gameObject;
+		if (!temp.GetComponent<Defenders> ()) {
+			return;
+
+		} else {
+						
+
+			// Only defenders at or left of this x are attacked; Bomb and Bomb2 types are skipped.
+			if (temp.transform.position.x <= this.transform.position.x && temp.GetComponent<Defenders>().typeOfDefender != "Bomb" && temp.GetComponent<Defenders>().typeOfDefender != "Bomb2") {
+				anim.SetBool ("isAttacking", true);
+				attacker.Attack (temp);
+			} 
+		}
+
+	}
+
+}
