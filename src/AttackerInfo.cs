@@ -49,7 +49,7 @@ public class AttackerInfo : MonoBehaviour
     {
         GameObject tempSquare = Instantiate(attackerArray[currentIndex], attackerParent.transform.position, Quaternion.identity) as GameObject;
 
-        Attackers atkInfo = FindObjectOfType<Attackers>();
+        Attackers atkInfo = tempSquare.GetComponent<Attackers>();
 
         UpdateInfo(atkInfo);
 

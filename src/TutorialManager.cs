@@ -97,7 +97,7 @@ public class TutorialManager : MonoBehaviour {
                 state == 0 || state == 1    ||
                 state == 5                  ||
                 state == 9  || state == 10  || state == 11  ||
-                state == 16                 ||
+                state == 14 || state == 16  ||
                 state == 19 || state == 20  || state == 21
            ){
             // This state list must match the one in NextState. Otherwise the button shows without
@@ -119,7 +119,7 @@ public class TutorialManager : MonoBehaviour {
         if (state == 0 || state == 1 || 
             state == 5       || 
             state == 9 || state == 10 || state == 11 ||
-            state == 16 || 
+            state == 14 || state == 16 || 
             state == 19 || state == 20 || state == 21 
             )
         {

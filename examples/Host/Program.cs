@@ -97,7 +97,7 @@ public static class Program
             vertices.ForEach(v => Console.WriteLine("vertex y " + v.position.y + ": " + v.color));
             return;
         }
-        foreach (MonoBehaviour script in target.GetComponents())
+        foreach (MonoBehaviour script in target.GetComponents().OfType<MonoBehaviour>())
         {
             MethodInfo found = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(m => m.Name == method && m.GetParameters().Length <= 1);
@@ -114,7 +114,7 @@ public static class Program
         }
     }
 
-    static IEnumerable<MonoBehaviour> GetComponents(this GameObject go) => UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(s => s.gameObject == go);
+    static IEnumerable<Component> GetComponents(this GameObject go) => UnityEngine.Object.FindObjectsOfType<Component>().Where(c => c.gameObject == go);
 
     static void Show()
     {
@@ -132,11 +132,11 @@ public static class Program
     static void Inspect(GameObject go)
     {
         Console.WriteLine(go.name + " at " + go.transform.position + " scale " + go.transform.localScale + ", " + go.transform.childCount + " children");
-        foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>().Where(c => c.gameObject == go && !(c is Transform)))
+        foreach (Component c in go.GetComponents().Where(c => !(c is Transform)))
         {
             IEnumerable<string> fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
                 .Select(f => f.Name + "=" + Describe(f.GetValue(c)));
-            if (c is Animator animator) fields = fields.Append("speed=" + animator.speed).Append("isAttacking=" + animator.GetBool("isAttacking")).Append("isJumping=" + animator.GetBool("isJumping"));
+            if (c is Animator animator) fields = fields.Append("isAttacking=" + animator.GetBool("isAttacking")).Append("isJumping=" + animator.GetBool("isJumping"));
             if (c is AudioSource audio) fields = fields.Append("isPlaying=" + audio.isPlaying);
             Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", fields));
         }

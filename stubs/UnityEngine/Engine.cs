@@ -45,11 +45,13 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             realTime += seconds;
-            List<MonoBehaviour> scripts = Scripts();
-            foreach (MonoBehaviour s in scripts.Where(s => !s.started))
+            for (List<MonoBehaviour> fresh; (fresh = Scripts().Where(s => !s.started).ToList()).Count > 0;)
             {
-                s.started = true;
-                Send(s, "Start", null);
+                foreach (MonoBehaviour s in fresh)
+                {
+                    s.started = true;
+                    Send(s, "Start", null);
+                }
             }
             foreach (MonoBehaviour s in Scripts().Where(s => s.started)) Send(s, "Update", null);
             for (int i = 0; i < invokes.Count; i++)
@@ -67,9 +69,15 @@ namespace UnityEngine
                 if (!step.owner || !Run(() => step.routine.MoveNext())) coroutines.Remove(step);
             }
             Input.mouseButtonDown = false;
+            EndOfFrame();
+            if (pendingScene >= 0) LoadNow(pendingScene);
+            EndOfFrame();
+        }
+
+        static void EndOfFrame()
+        {
             foreach (Object o in destroyQueue.ToList()) Remove(o);
             destroyQueue.Clear();
-            if (pendingScene >= 0) LoadNow(pendingScene);
         }
 
         static List<MonoBehaviour> Scripts() => objects.Where(g => !g.destroyed && g.activeInHierarchy)
