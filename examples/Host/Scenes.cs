@@ -248,6 +248,7 @@ public static class Scenes
         ScoreObject();
         Add<Shredder>(Obj("Shredder", null, -2, 3), s => Add<Collider2D>(s.gameObject));
         Add<ProjectilesCollider>(Obj("Projectile Collider", null, 11, 3), p => Add<Collider2D>(p.gameObject));
+        Particles();
         AttackerPrefabs();
     }
 
