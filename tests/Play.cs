@@ -20,6 +20,7 @@ public abstract class Play
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
         GameLoop.loop = 1;
         GameTimer.currentWave = 0;
+        TowerSelector.infoScreenOn = false;
         Start();
     }
 

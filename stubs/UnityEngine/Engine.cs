@@ -35,6 +35,7 @@ namespace UnityEngine
             invokes.Clear();
             coroutines.Clear();
             UnityEngine.SocialPlatforms.Reports.Clear();
+            Debug.logged.Clear();
             Time.timeScale = 1f;
             scenes = sceneNames;
             builder = sceneBuilder;
