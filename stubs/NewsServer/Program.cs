@@ -22,8 +22,8 @@ while (true)
     string[] request = (reader.ReadLine() ?? "").Split(' ');
     while (!string.IsNullOrEmpty(reader.ReadLine())) { }
     string path = request.Length > 1 ? request[1] : "/";
-    if (Uri.TryCreate(path, UriKind.Absolute, out Uri? uri) && uri.Scheme.StartsWith("http")) path = uri.AbsolutePath;
-    string? file = path == "/news/raw" ? newsFile : path == "/version/raw" ? versionFile : null;
+    if (Uri.TryCreate(path, UriKind.Absolute, out Uri uri) && uri.Scheme.StartsWith("http")) path = uri.AbsolutePath;
+    string file = path == "/news/raw" ? newsFile : path == "/version/raw" ? versionFile : null;
     byte[] body = Encoding.UTF8.GetBytes(file != null ? File.ReadAllText(file) : "Not found");
     string head = $"HTTP/1.1 {(file != null ? "200 OK" : "404 Not Found")}\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n";
     stream.Write(Encoding.ASCII.GetBytes(head));

@@ -39,6 +39,8 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 
+        // Active scene objects only; one that waits for the end of the frame to be destroyed is
+        // still found, as in Unity.
         public static Object[] FindObjectsOfType(Type type) => Engine.objects.ToList().Where(g => g.activeInHierarchy)
             .SelectMany(g => type.IsInstanceOfType(g) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).Cast<Object>()).ToArray();
 
