@@ -89,7 +89,7 @@ namespace UnityEngine
             var tree = new List<GameObject>();
             Collect(go, tree);
             objects.AddRange(tree);
-            if (!building) Awaken(tree);
+            if (!building) Awaken(new[] { go });
         }
 
         static void Collect(GameObject go, List<GameObject> tree)
