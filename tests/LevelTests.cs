@@ -294,9 +294,10 @@ public class LevelTests : Play
     [Fact]
     public void EndRewardIsFivePercentOfTheScoreOrFifty()
     {
-        Score.score = 2000;
-        Do("load \"05 Game Over\"", "frames 5");
+        PickFour();
+        Do("call Score UpdateScore 2000", "load \"05 Game Over\"", "frames 5");
         Assert.Equal("100", TextOf("Reward Text"));
+        Assert.Equal(2000, Get<PlayerDataManager>("Player Data").gems);
         Assert.Equal(0.5f, GameObject.Find("Reward Window").transform.localScale.x, 3);
         Do("frames 10");
         Assert.True(GameObject.Find("Reward Window").transform.localScale.x >= 1);
@@ -304,14 +305,14 @@ public class LevelTests : Play
         Assert.Equal("rewardedVideo", Advertisement.shown.Single());
         Assert.False(Exists("Reward Window"));
         Start();
-        Assert.Equal(100, Get<PlayerDataManager>("Player Data").gems);
+        Assert.Equal(2100, Get<PlayerDataManager>("Player Data").gems);
 
         Score.score = 800;
         Do("load \"05 Game Over\"");
         Assert.Equal("50", TextOf("Reward Text"));
         Do("call \"Reward Window\" CloseWindow");
         Assert.False(Exists("Reward Window"));
-        Assert.Equal(100, Get<PlayerDataManager>("Player Data").gems);
+        Assert.Equal(2100, Get<PlayerDataManager>("Player Data").gems);
     }
 
     [Fact]

@@ -260,11 +260,11 @@ public static class Scenes
     static void GameOver()
     {
         Managers(false);
-        ScoreObject();
         GameObject window = Obj("Reward Window");
         window.transform.localScale = new Vector3(0, 0, 0);
         Sound(window);
         Add<ScoreReward>(window, r => { r.window = window; r.rewardText = Label("Reward Text", window); });
+        ScoreObject();
     }
 
     static GameObject Particles() => Prefab(() =>
