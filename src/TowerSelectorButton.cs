@@ -83,7 +83,7 @@ public class TowerSelectorButton : MonoBehaviour {
     {
         foreach (TowerSelectorButton selectorButton in selectorButtonArray)
         {
-            if (unlocked == true)
+            if (selectorButton.unlocked == true)
             {
                 selectorButton.GetComponentInChildren<SpriteRenderer>().color = new Color(0.3f, 0.3f, 0.3f);
             }
@@ -92,7 +92,7 @@ public class TowerSelectorButton : MonoBehaviour {
                 selectorButton.GetComponentInChildren<SpriteRenderer>().color = new Color(0.2f, 0.2f, 0.2f, 0.2f);
             }
 
-            selected = false;
+            selectorButton.selected = false;
         }
     }
 
