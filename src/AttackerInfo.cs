@@ -41,13 +41,13 @@ public class AttackerInfo : MonoBehaviour
 
     void Particles()
     {
-        GameObject tempSquare = Instantiate(particle, attackerParent.transform.position, Quaternion.identity) as GameObject;
+        GameObject tempSquare = Instantiate(particle, attackerParent.transform.position, Quaternion.identity);
         tempSquare.transform.parent = attackerParent.transform;
     }
 
     void Attacker()
     {
-        GameObject tempSquare = Instantiate(attackerArray[currentIndex], attackerParent.transform.position, Quaternion.identity) as GameObject;
+        GameObject tempSquare = Instantiate(attackerArray[currentIndex], attackerParent.transform.position, Quaternion.identity);
 
         Attackers atkInfo = tempSquare.GetComponent<Attackers>();
 

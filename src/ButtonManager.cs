@@ -33,12 +33,12 @@ public class ButtonManager : MonoBehaviour
         // is at parent + (3, 6).
         for (i = 0; i < currentButtonArray.Count; i++)
         {
-            GameObject tempButton = Instantiate(currentButtonArray[i], buttonParent.transform.position, Quaternion.identity) as GameObject;
+            GameObject tempButton = Instantiate(currentButtonArray[i], buttonParent.transform.position, Quaternion.identity);
             tempButton.transform.parent = buttonParent.transform;
             tempButton.transform.position += new Vector3(i + 1, 6, 0);
         }
 
-        GameObject tempShovel = (GameObject)Instantiate(shovel, new Vector3(5.11f, 5.88f, 0f), Quaternion.identity);
+        GameObject tempShovel = Instantiate(shovel, new Vector3(5.11f, 5.88f, 0f), Quaternion.identity);
         tempShovel.transform.parent = shovelParent.transform;
         // The spawn position above is overwritten here; the shovel ends up at the Shovel object's
         // position.

@@ -90,7 +90,7 @@ public class DefenderInfo : MonoBehaviour
 
     void Particles()
     {
-        GameObject tempSquare = Instantiate(particle, defenderParent.transform.position, Quaternion.identity) as GameObject;
+        GameObject tempSquare = Instantiate(particle, defenderParent.transform.position, Quaternion.identity);
         tempSquare.transform.parent = defenderParent.transform;
     }
 
@@ -98,7 +98,7 @@ public class DefenderInfo : MonoBehaviour
     {
         // Awake runs during Instantiate, so lockState is already resolved when UpdateInfo reads
         // it.
-        GameObject tempSquare = Instantiate(defenderArray[currentIndex], defenderParent.transform.position, Quaternion.identity) as GameObject;
+        GameObject tempSquare = Instantiate(defenderArray[currentIndex], defenderParent.transform.position, Quaternion.identity);
 
         Defenders deInfo = tempSquare.GetComponent<Defenders>();
 

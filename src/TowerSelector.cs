@@ -49,7 +49,7 @@ public class TowerSelector : MonoBehaviour {
         // Columns of three, 1.5 apart in x, with rows stepping 1.32 down from 4.5. For example, i
         // = 7 lands at offset (5, 3.18). Entries from index 15 on stay at the parent position.
         for(int i = 0; i < buttonsArray.Length; i++) {
-            GameObject newButton = Instantiate(buttonsArray[i], parent.transform.position, Quaternion.identity) as GameObject;
+            GameObject newButton = Instantiate(buttonsArray[i], parent.transform.position, Quaternion.identity);
             newButton.transform.parent = parent.transform;
 
             //Column 1
