@@ -26,7 +26,7 @@ public class ScoreReward : MonoBehaviour {
             rewardText.text = Mathf.RoundToInt(currentScore * 0.05f).ToString();
         }
         else {
-            rewardText.text = Mathf.RoundToInt(50).ToString();
+            rewardText.text = "50";
         }
 
         // Pending wave score is credited here, separately from the optional bonus.

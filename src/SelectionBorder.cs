@@ -7,18 +7,14 @@ public class SelectionBorder : MonoBehaviour {
 	void Start () {
         // Border starts fully transparent.
         sprite = GetComponentInChildren<SpriteRenderer>();
-        Color tmp = sprite.color;
-        tmp = new Color(0, 0, 0, 0);
-        sprite.color = tmp;
+        sprite.color = new Color(0, 0, 0, 0);
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // Shown at 65% alpha while a defender is selected.
         if(Button.selectedDefender) {
-            Color tmp = sprite.color;
-            tmp = new Color(1, 1, 1, 0.65f);
-            sprite.color = tmp;
+            sprite.color = new Color(1, 1, 1, 0.65f);
             if (!Button.selectedButton.GetComponent<Button>().isShovel)
             {
                 // Follows the selected button.
@@ -31,9 +27,7 @@ public class SelectionBorder : MonoBehaviour {
                 print("shovel selected");
             }
         } else {
-            Color tmp = sprite.color;
-            tmp = new Color(0, 0, 0, 0);
-            sprite.color = tmp;
+            sprite.color = new Color(0, 0, 0, 0);
         }
     }
 }

@@ -71,7 +71,7 @@ public class TutorialDefenderSpawner : MonoBehaviour
                         // leaves it ready.
                         SearchCoolDown(selectedDefender).cdValue = 0f;
 
-                        var particle = Instantiate(particles, gridPos, Quaternion.identity);
+                        Instantiate(particles, gridPos, Quaternion.identity);
                         var newDefender = Instantiate(Button.selectedDefender, gridPos, Quaternion.identity);
                         newDefender.transform.parent = defenderParent.transform;
                         // One step per placement. CheckState's expected states 3, 4, 7 and 13 rely
