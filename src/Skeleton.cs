@@ -17,17 +17,17 @@ public class Skeleton : MonoBehaviour {
 	}
 
     void OnTriggerEnter2D(Collider2D collider) {
-        GameObject gameObject = collider.gameObject;
+        GameObject obj = collider.gameObject;
        
         // Colliders without Defenders are ignored.
-        if (!gameObject.GetComponent<Defenders>()) {
+        if (!obj.GetComponent<Defenders>()) {
             return;
         }
         
         // Only attacks defenders at or left of itself, and never the Bomb or Bomb2 types.
-        if (gameObject.transform.position.x <= transform.position.x && gameObject.GetComponent<Defenders>().typeOfDefender != "Bomb" && gameObject.GetComponent<Defenders>().typeOfDefender != "Bomb2") {
+        if (obj.transform.position.x <= transform.position.x && obj.GetComponent<Defenders>().typeOfDefender != "Bomb" && obj.GetComponent<Defenders>().typeOfDefender != "Bomb2") {
             anim.SetBool("isAttacking", true);
-            attacker.Attack(gameObject);
+            attacker.Attack(obj);
         }
     }
 }
